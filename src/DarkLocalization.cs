@@ -26,7 +26,7 @@ namespace DarkLocalization
                 try
                 {
                     // a missing key returns the key itself, and so does a format failure such as a
-                    // placeholder index beyond args.length; the failure is logged but never
+                    // placeholder index beyond args.Length; the failure is logged but never
                     // thrown.
                     return _localizationData.ContainsKey(name) ? string.Format(_localizationData[name], args) : name;
                 }
